@@ -78,7 +78,7 @@ public partial class quarimex_inimsg3 : System.Web.UI.Page
 
     protected void imbmesaje_Click(object sender, System.Web.UI.ImageClickEventArgs e)
     {
-        Response.Redirect("default.aspx");
+        Response.Redirect("Default.aspx");
     }
 
     protected void K0_body(String instruccionSQL)

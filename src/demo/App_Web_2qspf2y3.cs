@@ -58,6 +58,10 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
     }
 
     protected void Page_Load(object sender, System.EventArgs e) {
+        if (!this.IsPostBack) {
+            this.W1_CreaTablas("TabMNU", ("quarimex$2013..dt_a$_z$zzmenu " + this.Session["SG_nmod"]));
+            this.W2_LeeMenu();
+        }
     }
 
     protected void W1_CreaTablas(string e_nomtab, string instruccionSQL) {

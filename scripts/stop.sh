@@ -1,0 +1,17 @@
+#!/bin/bash
+# Stops what scripts/start.sh started, by the PIDs it recorded.
+RUN=${QUARIMEX_RUN:-/tmp/quarimex}
+for p in nginx mono sqlserver; do
+    if [ -f "$RUN/$p.pid" ]; then
+        pid=$(cat "$RUN/$p.pid")
+        kill "$pid" 2>/dev/null
+        for i in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+        rm -f "$RUN/$p.pid"
+    fi
+done
+PGBIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
+if [ -f "$RUN/pg/postmaster.pid" ]; then
+    if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast -w stop
+    else "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast -w stop; fi
+fi
+exit 0

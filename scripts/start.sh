@@ -16,9 +16,10 @@ command -v nginx >/dev/null || need+=(nginx-light)
 ls /usr/lib/postgresql/*/bin/initdb >/dev/null 2>&1 || need+=(postgresql)
 if [ ${#need[@]} -gt 0 ]; then
     # no service of a package starts at install: everything here is started below, on 127.0.0.1 only
-    printf '#!/bin/sh\nexit 101\n' > /usr/sbin/policy-rc.d && chmod +x /usr/sbin/policy-rc.d
+    made=""
+    [ -e /usr/sbin/policy-rc.d ] || { printf '#!/bin/sh\nexit 101\n' > /usr/sbin/policy-rc.d; chmod +x /usr/sbin/policy-rc.d; made=1; }
     apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
-    rm -f /usr/sbin/policy-rc.d
+    [ -n "$made" ] && rm -f /usr/sbin/policy-rc.d
 fi
 
 dotnet build -v q --nologo

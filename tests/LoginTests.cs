@@ -60,7 +60,7 @@ public class LoginTests
 
     [Theory]
     [InlineData("admin", "mal", "El 'PASSWORD' es incorrecto")]
-    [InlineData("nadie", "x", "El nombre de USUARIO:  nadie  no existe")]
+    [InlineData("o'nadie", "x", "El nombre de USUARIO:  o'nadie  no existe")]
     [InlineData("ocupado", "ocupado1", "El USUARIO:  ocupado está ocupado?")]
     public async Task UnaEntradaRechazadaAbreElMensaje(string usuario, string password, string mensaje)
     {

@@ -6,7 +6,7 @@
 <form id="form1" runat="server">
 <asp:Table ID="tabide" runat="server">
   <asp:TableRow ID="tabideRow0" runat="server">
-    <asp:TableCell ID="tabideCell01" runat="server"><asp:Image ID="imglogo" runat="server" ImageUrl="~/$di/$def/$bot/Boton-Aceptar.png" /></asp:TableCell>
+    <asp:TableCell ID="tabideCell01" runat="server"><asp:Image ID="imglogo" runat="server" AlternateText="Quarimex" /></asp:TableCell>
     <asp:TableCell ID="tabideCell02" runat="server"><asp:Label ID="lbluser" runat="server" />
       <asp:LinkButton ID="lnk_salida" runat="server" OnClick="lnk_salida_Click"><img src="../$di/$def/$bot/Boton-Salida.png" border="0" /></asp:LinkButton></asp:TableCell>
   </asp:TableRow>

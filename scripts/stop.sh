@@ -10,8 +10,6 @@ for p in nginx mono sqlserver; do
     fi
 done
 PGBIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -1)
-if [ -f "$RUN/pg/postmaster.pid" ]; then
-    if [ "$(id -u)" = 0 ]; then runuser -u postgres -- "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast -w stop
-    else "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast -w stop; fi
-fi
+SUDO=""; [ "$(id -u)" = 0 ] && SUDO="runuser -u postgres --"
+[ -f "$RUN/pg/postmaster.pid" ] && $SUDO "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast -w stop
 exit 0

@@ -67,14 +67,13 @@ public class Navegador
         return await Enviar(pagina == "Default.aspx" ? "lnk_aceptar" : "lnkaceptar", "", ("txtUser", usuario), ("txtPass", password));
     }
 
-    public static string Raiz
+    public static readonly string Raiz = BuscarRaiz();
+
+    static string BuscarRaiz()
     {
-        get
-        {
-            var d = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(d, "quarimex.slnx"))) d = Path.GetDirectoryName(d);
-            return d;
-        }
+        var d = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "quarimex.slnx"))) d = Path.GetDirectoryName(d);
+        return d;
     }
 
     public static string Texto(string html, string id) =>

@@ -43,7 +43,7 @@ class Sesion(TcpClient cliente, NpgsqlDataSource pg)
                     {
                         case 0x12: Prelogin(salida); break;
                         case 0x10: Login(salida); break;
-                        case 0x01: await Ejecutar(salida, Encoding.Unicode.GetString(datos, Encabezados(datos), datos.Length - Encabezados(datos)), new()); break;
+                        case 0x01: await Ejecutar(salida, Lote(datos), new()); break;
                         case 0x03: await Rpc(salida, datos); break;
                         case 0x06: Done(salida, 0x20, 0); break;
                         default: Error(salida, $"Tipo de paquete no soportado: {tipo}"); break;
@@ -101,6 +101,13 @@ class Sesion(TcpClient cliente, NpgsqlDataSource pg)
     }
 
     static int Encabezados(byte[] d) => BitConverter.ToInt32(d, 0);
+
+    // a SQL batch: the text after ALL_HEADERS, UTF-16LE
+    static string Lote(byte[] d)
+    {
+        int i = Encabezados(d);
+        return Encoding.Unicode.GetString(d, i, d.Length - i);
+    }
 
     static void Prelogin(MemoryStream s)
     {

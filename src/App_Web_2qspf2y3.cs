@@ -343,9 +343,9 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
     {
         var comando = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
-        var Reader = comando.ExecuteReader();
         try
         {
+            var Reader = comando.ExecuteReader();
             while (Reader.Read())
             {
                 this.G_Columnas = string.Format("{0}ç", Reader[0]);
@@ -369,9 +369,9 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
         var comando = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         comando.Parameters.AddRange(parametros);
         this.G_ConectaBD.Open();
-        var Reader = comando.ExecuteReader();
         try
         {
+            var Reader = comando.ExecuteReader();
             while (Reader.Read())
             {
                 this.G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", Reader[0], Reader[1], Reader[2], Reader[3], Reader[4]);
@@ -393,9 +393,9 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
     {
         var comando = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
-        var Reader = comando.ExecuteReader();
         try
         {
+            var Reader = comando.ExecuteReader();
             while (Reader.Read())
             {
                 this.G_Columnas = string.Format("{0}ç{1}", Reader[0], Reader[1]);
@@ -414,11 +414,11 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
     {
         var comando = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
-        var Reader = comando.ExecuteReader();
         try
         {
             try
             {
+                var Reader = comando.ExecuteReader();
                 while (Reader.Read())
                 {
                     this.G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}ç{8}ç{9}ç{10}ç{11}ç{12}ç{13}ç{14}ç{15}ç{16}ç{17}ç{18}ç{19}ç{20}ç{21}ç{22}ç{23}ç{24}ç{25}ç{26}ç{27}ç{28}ç{29}ç{30}ç{31}ç{32}ç{33}ç{34}ç{35}ç{36}ç{37}ç{38}ç{39}ç{40}ç{41}ç{42}ç{43}ç{44}ç{45}ç{46}", Reader[0], Reader[1], Reader[2], Reader[3], Reader[4], Reader[5], Reader[6], Reader[7], Reader[8], Reader[9], Reader[10], Reader[11], Reader[12], Reader[13], Reader[14], Reader[15], Reader[16], Reader[17], Reader[18], Reader[19], Reader[20], Reader[21], Reader[22], Reader[23], Reader[24], Reader[25], Reader[26], Reader[27], Reader[28], Reader[29], Reader[30], Reader[31], Reader[32], Reader[33], Reader[34], Reader[35], Reader[36], Reader[37], Reader[38], Reader[39], Reader[40], Reader[41], Reader[42], Reader[43], Reader[44], Reader[45], Reader[46]);

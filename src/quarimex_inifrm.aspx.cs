@@ -152,10 +152,10 @@ public partial class quarimex_inifrm : System.Web.UI.Page
         SqlCommand dbcommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         dbcommand.Parameters.AddRange(parametros);
         G_ConectaBD.Open();
-        SqlDataReader myReader = dbcommand.ExecuteReader();
 
         try
         {
+            SqlDataReader myReader = dbcommand.ExecuteReader();
             while (myReader.Read())
             {
                 G_Columnas = string.Format("{0}ç{1}ç{2}ç{3}ç{4}", myReader[0], myReader[1], myReader[2], myReader[3], myReader[4]);
@@ -177,9 +177,9 @@ public partial class quarimex_inifrm : System.Web.UI.Page
     {
         SqlCommand dbcommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myReader = dbcommand.ExecuteReader();
         try
         {
+            SqlDataReader myReader = dbcommand.ExecuteReader();
             while (myReader.Read())
             {
                 G_Columnas = string.Format("{0}", myReader[0]);

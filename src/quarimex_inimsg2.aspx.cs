@@ -83,9 +83,9 @@ public partial class quarimex_inimsg2 : System.Web.UI.Page
     {
         SqlCommand dbcommand = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader myReader = dbcommand.ExecuteReader();
         try
         {
+            SqlDataReader myReader = dbcommand.ExecuteReader();
             while (myReader.Read())
             {
                 G_Columnas = string.Format("{0}", myReader[0]);

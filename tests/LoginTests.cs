@@ -126,4 +126,41 @@ public class LoginTests
         await b.Enviar("lnk_salida");
         Assert.Equal("quarimex_k_inisal.aspx", b.Redireccion);
     }
+
+    // While the body of the message pages can't be read, they say so, and each hands its connection back to the pool.
+    [Fact]
+    public async Task SiElCuerpoNoSeLeeLosMensajesLoDicenYDevuelvenLaConexion()
+    {
+        await new Navegador().Abrir("quarimex_msg2.aspx");
+        var conexiones = Conexiones();
+        Psql("ALTER FUNCTION \"quarimex$2013\".\"dt_a$_a$e$scr002\"(text,text) RENAME TO x_scr002;" +
+             "ALTER FUNCTION \"quarimex$2013\".\"dt_i$_i$zbody\"(text,text) RENAME TO x_zbody");
+        try
+        {
+            for (var i = 0; i < 3; i++)
+            {
+                await new HttpClient().GetAsync(new Uri(Sitio, "quarimex_msg.aspx"));
+                Assert.Equal("Error: en la lectura", Texto(await new Navegador().Abrir("quarimex_msg2.aspx"), "lblmensaje"));
+                Assert.Equal("Error: en la lectura", Texto(await new Navegador().Abrir("quarimex_msg3.aspx"), "lblmensaje"));
+            }
+            Assert.True(Conexiones() <= conexiones, "the pages keep connections open");
+        }
+        finally
+        {
+            Psql("ALTER FUNCTION \"quarimex$2013\".x_scr002(text,text) RENAME TO \"dt_a$_a$e$scr002\";" +
+                 "ALTER FUNCTION \"quarimex$2013\".x_zbody(text,text) RENAME TO \"dt_i$_i$zbody\"");
+        }
+    }
+
+    // Open connections from the site to the SQL Server stand-in on 127.0.0.1:1433.
+    static int Conexiones() =>
+        File.ReadLines("/proc/net/tcp").Count(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries) is var c && c[2] == "0100007F:0599" && c[3] == "01");
+
+    static void Psql(string sql)
+    {
+        using var psql = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("psql")
+            { ArgumentList = { "-h", "127.0.0.1", "-U", "postgres", "-d", "quarimex", "-v", "ON_ERROR_STOP=1", "-qc", sql } });
+        psql.WaitForExit();
+        Assert.Equal(0, psql.ExitCode);
+    }
 }

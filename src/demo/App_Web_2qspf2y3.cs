@@ -169,8 +169,8 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
 
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}ç", reader[0]);
                 this.G_Col = this.G_Columnas.Split('ç');
@@ -189,8 +189,8 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
 
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}ç", reader[0]);
                 this.G_Col = this.G_Columnas.Split('ç');
@@ -208,8 +208,8 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
 
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}ç{1}", reader[0], reader[1]);
                 this.G_Col = this.G_Columnas.Split('ç');

@@ -64,8 +64,8 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
         System.Data.SqlClient.SqlCommand LM_instruccion = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Titulo = string.Format("{0}", reader[0]);
             }
@@ -79,8 +79,8 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
         System.Data.SqlClient.SqlCommand LM_instruccion = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}ç{1}", reader[0], reader[1]);
                 this.G_Col = this.G_Columnas.Split('ç');
@@ -98,8 +98,8 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
         System.Data.SqlClient.SqlCommand LM_instruccion = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}", reader[0]);
                 this.G_Col = this.G_Columnas.Split('ç');
@@ -119,8 +119,8 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
         System.Data.SqlClient.SqlCommand LM_instruccion = new System.Data.SqlClient.SqlCommand(instruccionSQL, this.G_ConectaBD);
         this.G_ConectaBD.Open();
 
-        System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
         try {
+            System.Data.SqlClient.SqlDataReader reader = LM_instruccion.ExecuteReader();
             while (reader.Read()) {
                 this.G_Columnas = string.Format("{0}", reader[0]);
                 this.G_Col = this.G_Columnas.Split('ç');

@@ -87,9 +87,9 @@ public partial class quarimex_msg3 : System.Web.UI.Page
     {
         SqlCommand command1 = new SqlCommand(instruccionSQL, G_ConectaBD);
         G_ConectaBD.Open();
-        SqlDataReader reader1 = command1.ExecuteReader();
         try
         {
+            SqlDataReader reader1 = command1.ExecuteReader();
             while (reader1.Read())
             {
                 G_Columnas = String.Format("{0}", reader1[0]);

@@ -131,7 +131,9 @@ public class LoginTests
     [Fact]
     public async Task SiElCuerpoNoSeLeeLosMensajesLoDicenYDevuelvenLaConexion()
     {
-        await new Navegador().Abrir("quarimex_msg2.aspx");
+        var b = new Navegador();
+        using var cliente = new HttpClient();
+        await b.Abrir("quarimex_msg2.aspx");
         var conexiones = Conexiones();
         Psql("ALTER FUNCTION \"quarimex$2013\".\"dt_a$_a$e$scr002\"(text,text) RENAME TO x_scr002;" +
              "ALTER FUNCTION \"quarimex$2013\".\"dt_i$_i$zbody\"(text,text) RENAME TO x_zbody");
@@ -139,9 +141,9 @@ public class LoginTests
         {
             for (var i = 0; i < 3; i++)
             {
-                await new HttpClient().GetAsync(new Uri(Sitio, "quarimex_msg.aspx"));
-                Assert.Equal("Error: en la lectura", Texto(await new Navegador().Abrir("quarimex_msg2.aspx"), "lblmensaje"));
-                Assert.Equal("Error: en la lectura", Texto(await new Navegador().Abrir("quarimex_msg3.aspx"), "lblmensaje"));
+                await cliente.GetAsync(new Uri(Sitio, "quarimex_msg.aspx"));
+                Assert.Equal("Error: en la lectura", Texto(await b.Abrir("quarimex_msg2.aspx"), "lblmensaje"));
+                Assert.Equal("Error: en la lectura", Texto(await b.Abrir("quarimex_msg3.aspx"), "lblmensaje"));
             }
             Assert.True(Conexiones() <= conexiones, "the pages keep connections open");
         }

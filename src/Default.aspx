@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Src="App_Web_2qspf2y3.cs" Inherits="_Default" %>
+<%@ Page Language="C#" AutoEventWireup="true" Src="Default.aspx.cs" Inherits="_Default" %>
 <!DOCTYPE html>
 <html>
 <head><title>Quarimex</title></head>

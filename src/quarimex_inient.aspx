@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Src="demo/App_Web_3syfu0aq.cs" Inherits="quarimex_inient" %>
+<%@ Page Language="C#" AutoEventWireup="true" Src="quarimex_inient.aspx.cs" Inherits="quarimex_inient" %>
 <!DOCTYPE html>
 <html>
 <head><title>Quarimex - Entrada</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Src="App_Web_2qspf2y3.cs" Inherits="quarimex_menutree" %>
+<%@ Page Language="C#" AutoEventWireup="true" Src="quarimex_a0$_tree.aspx.cs" Inherits="quarimex_menutree" %>
 <!DOCTYPE html>
 <html>
 <head><title>Quarimex - Menu</title></head>

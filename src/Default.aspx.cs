@@ -485,8 +485,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
 
     protected void A0_IngresaInformacion()
     {
-        var Lon_CAPA = this.L_CAPA.Length;
-        if (Lon_CAPA.Equals(0))
+        if (this.L_CAPA.Length == 0)
         {
             this.L_CAPA = this.L_CAPA ?? "";
         }
@@ -496,8 +495,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.CaptionAlign = this.F_CaptionAlign.TableCaptionAlign(this.L_CAPA);
         }
 
-        var Lon_BAKI = this.L_BAKI.Length;
-        if (Lon_BAKI.Equals(0))
+        if (this.L_BAKI.Length == 0)
         {
             this.L_BAKI = this.L_BAKI ?? "";
         }
@@ -507,8 +505,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("background-image", this.T_String);
         }
 
-        var Lon_BAKC = this.L_BAKC.Length;
-        if (Lon_BAKC.Equals(0))
+        if (this.L_BAKC.Length == 0)
         {
             this.L_BAKC = this.L_BAKC ?? "";
         }
@@ -518,8 +515,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("background-color", this.T_String);
         }
 
-        var Lon_BORS = this.L_BORS.Length;
-        if (Lon_BORS.Equals(0))
+        if (this.L_BORS.Length == 0)
         {
             this.L_BORS = this.L_BORS ?? "";
         }
@@ -529,8 +525,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("border", this.T_String);
         }
 
-        var Lon_LETT = this.L_LETT.Length;
-        if (Lon_LETT.Equals(0))
+        if (this.L_LETT.Length == 0)
         {
             this.L_LETT = this.L_LETT ?? "";
         }
@@ -546,8 +541,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("font-weight", this.T_String);
         }
 
-        var Lon_IMAG = this.L_IMAG.Length;
-        if (Lon_IMAG.Equals(0))
+        if (this.L_IMAG.Length == 0)
         {
             this.L_IMAG = this.L_IMAG ?? "";
             this.img_login.Visible = false;
@@ -558,8 +552,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0_r1_C11.Attributes.Add("align", this.L_AIMA);
         }
 
-        var Lon_TXTE = this.L_TXTE.Length;
-        if (Lon_TXTE.Equals(0))
+        if (this.L_TXTE.Length == 0)
         {
             this.L_TXTE = this.L_TXTE ?? "";
         }
@@ -569,8 +562,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0_r2_C21.Attributes.Add("align", this.L_AENT);
         }
 
-        var Lon_TXTC = this.L_TXTC.Length;
-        if (Lon_TXTC.Equals(0))
+        if (this.L_TXTC.Length == 0)
         {
             this.L_TXTC = this.L_TXTC ?? "";
         }
@@ -580,8 +572,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0_r3_C31.Attributes.Add("align", this.L_ACUE);
         }
 
-        var Lon_TXTP = this.L_TXTP.Length;
-        if (Lon_TXTP.Equals(0))
+        if (this.L_TXTP.Length == 0)
         {
             this.L_TXTP = this.L_TXTP ?? "";
         }
@@ -594,8 +585,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
         this.lit_mod1.Text = "<br />";
         this.lit_mod2.Text = "<br />";
         this.lit_mod3.Text = "<br />";
-        var Lon_MODE = this.L_MODE.Length;
-        if (Lon_MODE.Equals(0))
+        if (this.L_MODE.Length == 0)
         {
             this.L_MODE = "0";
         }
@@ -607,8 +597,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.lit_mod3.Visible = false;
         }
 
-        var Lon_MODA = this.L_MODA.Length;
-        if (Lon_MODA.Equals(0))
+        if (this.L_MODA.Length == 0)
         {
             this.L_MODA = "center";
             this.t_tab_0_r4_C41.Attributes.Add("align", this.L_MODA);
@@ -620,8 +609,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0_r5_C51.Attributes.Add("align", this.L_MODA);
         }
 
-        var Lon_HEIG = this.L_HEIG.Length;
-        if (Lon_HEIG.Equals(0))
+        if (this.L_HEIG.Length == 0)
         {
             this.L_HEIG = this.L_HEIG ?? "";
         }
@@ -631,8 +619,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("height", this.T_String);
         }
 
-        var Lon_WIDT = this.L_WIDT.Length;
-        if (Lon_WIDT.Equals(0))
+        if (this.L_WIDT.Length == 0)
         {
             this.L_WIDT = this.L_WIDT ?? "";
         }
@@ -642,8 +629,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("width", this.T_String);
         }
 
-        var Lon_XPOS = this.L_XPOS.Length;
-        if (Lon_XPOS.Equals(0))
+        if (this.L_XPOS.Length == 0)
         {
             this.L_XPOS = "0";
         }
@@ -659,8 +645,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.t_tab_0.Style.Add("position", this.T_String);
         }
 
-        var Lon_MSSU = this.L_MSSU.Length;
-        if (Lon_MSSU.Equals(0))
+        if (this.L_MSSU.Length == 0)
         {
             this.L_MSSU = "Usuario:";
             this.lbl_user.Text = this.L_MSSU;
@@ -670,8 +655,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.lbl_user.Text = this.L_MSSU;
         }
 
-        var Lon_ULNG = this.L_ULNG.Length;
-        if (Lon_ULNG.Equals(0))
+        if (this.L_ULNG.Length == 0)
         {
             this.txtUser.Style.Add("width", "100px");
         }
@@ -681,8 +665,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtUser.Style.Add("width", this.T_String);
         }
 
-        var Lon_UMAX = this.L_UMAX.Length;
-        if (Lon_UMAX.Equals(0))
+        if (this.L_UMAX.Length == 0)
         {
             this.txtUser.Attributes.Add("maxlength", "12");
         }
@@ -691,8 +674,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtUser.Attributes.Add("maxlength", this.L_UMAX);
         }
 
-        var Lon_UCLR = this.L_UCLR.Length;
-        if (Lon_UCLR.Equals(0))
+        if (this.L_UCLR.Length == 0)
         {
             this.txtUser.Style.Add("background-color", "White");
         }
@@ -701,8 +683,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtUser.Style.Add("background-color", this.L_UCLR);
         }
 
-        var Lon_ULEC = this.L_ULEC.Length;
-        if (Lon_ULEC.Equals(0))
+        if (this.L_ULEC.Length == 0)
         {
             this.txtUser.Style.Add("color", "Black");
         }
@@ -711,8 +692,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtUser.Style.Add("color", this.L_ULEC);
         }
 
-        var Lon_UBRS = this.L_UBRS.Length;
-        if (Lon_UBRS.Equals(0))
+        if (this.L_UBRS.Length == 0)
         {
             this.L_UBRS = this.L_UBRS ?? "";
         }
@@ -722,8 +702,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtUser.Style.Add("border", this.T_String);
         }
 
-        var Lon_MSSP = this.L_MSSP.Length;
-        if (Lon_MSSP.Equals(0))
+        if (this.L_MSSP.Length == 0)
         {
             this.L_MSSP = "Password:";
             this.lbl_pass.Text = this.L_MSSP;
@@ -733,8 +712,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.lbl_pass.Text = this.L_MSSP;
         }
 
-        var Lon_PLNG = this.L_PLNG.Length;
-        if (Lon_PLNG.Equals(0))
+        if (this.L_PLNG.Length == 0)
         {
             this.txtPass.Style.Add("width", "100px");
         }
@@ -744,8 +722,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtPass.Style.Add("width", this.T_String);
         }
 
-        var Lon_PMAX = this.L_PMAX.Length;
-        if (Lon_PMAX.Equals(0))
+        if (this.L_PMAX.Length == 0)
         {
             this.txtPass.Attributes.Add("maxlength", "12");
         }
@@ -754,8 +731,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtPass.Attributes.Add("maxlength", this.L_PMAX);
         }
 
-        var Lon_PCLR = this.L_PCLR.Length;
-        if (Lon_PCLR.Equals(0))
+        if (this.L_PCLR.Length == 0)
         {
             this.txtPass.Style.Add("background-color", "White");
         }
@@ -764,8 +740,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtPass.Style.Add("background-color", this.L_PCLR);
         }
 
-        var Lon_PLEC = this.L_PLEC.Length;
-        if (Lon_PLEC.Equals(0))
+        if (this.L_PLEC.Length == 0)
         {
             this.txtPass.Style.Add("color", "Black");
         }
@@ -774,8 +749,7 @@ public class _Default : System.Web.UI.Page, System.Web.SessionState.IRequiresSes
             this.txtPass.Style.Add("color", this.L_PLEC);
         }
 
-        var Lon_PBRS = this.L_PBRS.Length;
-        if (Lon_PBRS.Equals(0))
+        if (this.L_PBRS.Length == 0)
         {
             this.L_PBRS = this.L_PBRS ?? "";
         }

@@ -29,7 +29,7 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
 
     protected System.Web.Profile.DefaultProfile Profile {
         get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
         }
     }
     
@@ -40,11 +40,11 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
     }
     
     protected void Page_Load(object sender, System.EventArgs e) {
-        this.lnkaceptar.Text = "<img src=\"$di/$def/$bot/Boton-Aceptar.png\"  border=\"0\" onmouseover=\'src=\"$di/$def/$bot/Boton-Aceptar-over.png\"\' onmouseout=\'src=\"$di/$def/$bot/Boton-Aceptar.png\"\'/>";
-        this.W1_LeeMens(("quarimex$2013..dt_a$_a$f$scr004 " + G_Clave));
+        this.lnkaceptar.Text = "<img src=\"$di/$def/$bot/Boton-Aceptar.png\"  border=\"0\" onmouseover='src=\"$di/$def/$bot/Boton-Aceptar-over.png\"' onmouseout='src=\"$di/$def/$bot/Boton-Aceptar.png\"'/>";
+        this.W1_LeeMens("quarimex$2013..dt_a$_a$f$scr004 " + G_Clave);
         this.TEM_nrec = string.Format("{0}", this.Session["SG_nrec"]);
 
-        if ((this.TEM_nrec.Length.Equals(0) == true)) {
+        if (this.TEM_nrec.Length == 0) {
             this.TEM_nrec = "0";
         }
 
@@ -52,11 +52,10 @@ public class quarimex_inient : System.Web.UI.Page, System.Web.SessionState.IRequ
         this.SG_nrec = System.Convert.ToInt32(this.TEM_nrec);
         this.A_AsignaTitulo("quarimex$2013..dt_a$$_$sis ");
         this.lblSistem.Text = this.G_Titulo;
-        this.A2_AsignaRecon(("quarimex$2013..dt_a$$_$selrec " + this.SG_nrec));
+        this.A2_AsignaRecon("quarimex$2013..dt_a$$_$selrec " + this.SG_nrec);
 
-        this.litruta.Text = (this.L_prefijo + ("/quarimex_" + (this.L_subfijo + "_k_inisel.aspx")));
-        this.lblNomb.Text = this.lblNomb.Text;
-        this.K0_body(("quarimex$2013..dt_a$_a$e$scr002 \'FIN\'," + G_Clave));
+        this.litruta.Text = this.L_prefijo + "/quarimex_" + this.L_subfijo + "_k_inisel.aspx";
+        this.K0_body("quarimex$2013..dt_a$_a$e$scr002 'FIN'," + G_Clave);
         this.DataBind();
     }
 

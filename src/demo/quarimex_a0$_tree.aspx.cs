@@ -40,7 +40,7 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
 
     protected System.Web.Profile.DefaultProfile Profile {
         get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            return (System.Web.Profile.DefaultProfile)this.Context.Profile;
         }
     }
 
@@ -51,7 +51,7 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
     }
 
     protected void Page_Init(object sender, System.EventArgs e) {
-        this.X0_exec(("quarimex$2013..dt_i$_i$zbody \'quarimex_a0$_tree\'," + G_Clave));
+        this.X0_exec("quarimex$2013..dt_i$_i$zbody 'quarimex_a0$_tree'," + G_Clave);
         this.LX_body = this.G_String;
 
         this.DataBind();
@@ -59,7 +59,7 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
 
     protected void Page_Load(object sender, System.EventArgs e) {
         if (!this.IsPostBack) {
-            this.W1_CreaTablas("TabMNU", ("quarimex$2013..dt_a$_z$zzmenu " + this.Session["SG_nmod"]));
+            this.W1_CreaTablas("TabMNU", "quarimex$2013..dt_a$_z$zzmenu " + this.Session["SG_nmod"]);
             this.W2_LeeMenu();
         }
     }
@@ -86,44 +86,41 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
             this.G_Renglones = string.Format("{0}ç{1}ç{2}ç{3}ç{4}ç{5}ç{6}ç{7}ç{8}", drow[0], drow[1], drow[2], drow[3], drow[4], drow[5], drow[6], drow[7], drow[8]);
             this.G_Ren = this.G_Renglones.Split('ç');
 
-            if ((this.G_Ren[8].Length == 0)) {
+            if (this.G_Ren[8].Length == 0) {
                 this.G_Ren[8] = "Dat8";
             }
             if (this.G_Ren[7].Equals("0")) {
-                LM_nodo = (this.G_Ren[7] + ("|"
-                            + (this.G_Ren[4] + ("/quarimex_"
-                            + (this.G_Ren[4] + ("_"
-                            + (this.G_Ren[3] + ("|"
-                            + (this.G_Ren[8] + ("|" + this.G_Ren[2]))))))))));
+                LM_nodo = this.G_Ren[7] + "|"
+                            + this.G_Ren[4] + "/quarimex_"
+                            + this.G_Ren[4] + "_"
+                            + this.G_Ren[3] + "|"
+                            + this.G_Ren[8] + "|" + this.G_Ren[2];
             }
             else {
-                LM_nodo = (this.G_Ren[7] + ("|"
-                            + (this.G_Ren[4] + ("/quarimex_"
-                            + (this.G_Ren[4] + ("_wmope|"
-                            + (this.G_Ren[8] + ("|" + this.G_Ren[2]))))))));
+                LM_nodo = this.G_Ren[7] + "|"
+                            + this.G_Ren[4] + "/quarimex_"
+                            + this.G_Ren[4] + "_wmope|"
+                            + this.G_Ren[8] + "|" + this.G_Ren[2];
             }
 
-            string switchVar1 = this.G_Ren[1];
-            if ((switchVar1 == "1")) {
-                  this.G_ind = (this.G_ind + 1);
-                  this.L_nodoraiz[this.G_ind] = new System.Web.UI.WebControls.TreeNode(this.G_Ren[2], LM_nodo, "");
-                  this.tre_menu.Nodes.Add(this.L_nodoraiz[this.G_ind]);
-
-                continue;
+            switch (this.G_Ren[1]) {
+                case "1":
+                    this.G_ind = this.G_ind + 1;
+                    this.L_nodoraiz[this.G_ind] = new System.Web.UI.WebControls.TreeNode(this.G_Ren[2], LM_nodo, "");
+                    this.tre_menu.Nodes.Add(this.L_nodoraiz[this.G_ind]);
+                    break;
+                case "2":
+                    this.G_ind2 = this.G_ind2 + 1;
+                    this.L_nodoniv2[this.G_ind2] = new System.Web.UI.WebControls.TreeNode(this.G_Ren[2], LM_nodo, "");
+                    this.L_nodoraiz[this.G_ind].ChildNodes.Add(this.L_nodoniv2[this.G_ind2]);
+                    break;
+                case "3":
+                    this.W3_ArbolNodoHijo(this.L_nodoniv2[this.G_ind2], this.G_Ren[2], LM_nodo);
+                    break;
+                default:
+                    this.lbluser.Text = "Error";
+                    break;
             }
-            if ((switchVar1 == "2")) {
-                  this.G_ind2 = (this.G_ind2 + 1);
-                  this.L_nodoniv2[this.G_ind2] = new System.Web.UI.WebControls.TreeNode(this.G_Ren[2], LM_nodo, "");
-                  this.L_nodoraiz[this.G_ind].ChildNodes.Add(this.L_nodoniv2[this.G_ind2]);
-
-                continue;
-            }
-            if ((switchVar1 == "3")) {
-                  this.W3_ArbolNodoHijo(this.L_nodoniv2[this.G_ind2], this.G_Ren[2], LM_nodo);
-
-                continue;
-            }
-            this.lbluser.Text = "Error";
         }
     }
 
@@ -138,19 +135,19 @@ public class quarimex_menutree : System.Web.UI.Page, System.Web.SessionState.IRe
         this.G_Cadena = this.tre_menu.SelectedValue;
         this.G_Parte = this.G_Cadena.Split('|');
 
-        if ((this.G_Parte[0].Equals("0") == true)) {
-            this.G_Redirect = (this.G_Parte[1] + ".aspx");
-            this.Label1.Text = ("Frame:" + this.G_Redirect);
+        if (this.G_Parte[0].Equals("0")) {
+            this.G_Redirect = this.G_Parte[1] + ".aspx";
+            this.Label1.Text = "Frame:" + this.G_Redirect;
         }
         else {
             this.Session["SG_pag"] = "1";
             this.Session["SG_rxp"] = "10";
             this.Session["SG_objeto"] = this.G_Parte[2];
-            this.Session["SG_titulo"] = ("PARAMETROS: " + this.G_Parte[3]);
-            this.G_Redirect = (this.G_Parte[1] + ".aspx");
+            this.Session["SG_titulo"] = "PARAMETROS: " + this.G_Parte[3];
+            this.G_Redirect = this.G_Parte[1] + ".aspx";
         }
 
-        if ((this.LA_frame.Equals(this.G_Redirect) == true)) {
+        if (this.LA_frame.Equals(this.G_Redirect)) {
             return;
         }
 

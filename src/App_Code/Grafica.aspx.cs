@@ -25,6 +25,6 @@ public partial class Grafica : System.Web.UI.Page
 
         this.Chart1.Titles.Add("Grafica de los paices");
         this.Chart1.Style.Add("color", "green");
-        this.Chart1.Series[0].Points.DataBindXY(nombre, new int[][] { pais });
+        this.Chart1.Series[0].Points.DataBindXY(nombre, pais);
     }
 }
